@@ -27,7 +27,17 @@ public class BackgroundButtons : MonoBehaviour
 
     public void select_background(int type, int index)
     {   
-        
+        // Type 0 shows a picture from the card on the background image; type 1 sets a skybox and hides the picture.
+        if (type == 0)
+        {
+            A_Game_Loop.persistant.background_image.sprite = Resources.Load(ModelCard.background_sprite_name[index], typeof(Sprite)) as Sprite;
+            A_Game_Loop.persistant.background_image.enabled = true;
+        }
+        if (type == 1)
+        {
+            RenderSettings.skybox = Resources.Load(ModelCard.background_material_name[index], typeof(Material)) as Material;
+            A_Game_Loop.persistant.background_image.enabled = false;
+        }
     }
 
 }
