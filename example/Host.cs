@@ -106,6 +106,7 @@ L Finger42;L Finger41;0.91;1.35";
         skin = mesh.AddComponent<SkinnedMeshRenderer>();
         skin.materials = new Material[3]; // body, head, eyes
         body_move.skin_option_1_bodypart = mesh;
+        body_move.default_material = Resources.Load("Materials_Models/mat_adam_body_mannequin", typeof(Material)) as Material;
 
         foreach (string row in rig.Split('\n')) {
             string[] bone = row.Trim().Split(';');

@@ -16,7 +16,7 @@ public class BodyMove : MonoBehaviour {
     public int selected_limb_index;
     public Vector3[] bone_rotations;
     public Animator anim;
-    private Material default_material;
+    public Material default_material; // set in the scene: what a skin slot gets where its material cannot be used
     private Material[] skin_option_1;
     public GameObject skin_option_1_bodypart;
     private Material[] skin_option_1_materials;

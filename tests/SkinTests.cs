@@ -23,7 +23,7 @@ public class SkinTests : SceneTest {
         run("call initialize_skins", "call change_skin_option_1 true 2");
         Assert.Equal("mat_adam_body_tanned", Host.skin.sharedMaterial.name);
         run("call change_skin_option_1 true 9");
-        Assert.Null(Host.skin.sharedMaterial);
+        Assert.Equal("mat_adam_body_mannequin", Host.skin.sharedMaterial.name);
     }
 
     [Theory]
@@ -51,7 +51,7 @@ public class SkinTests : SceneTest {
         run(change + " true 1");
         Assert.Equal("mat_adam_body_gold", mesh.sharedMaterial.name);
         run(change + " true 5");
-        Assert.Null(mesh.sharedMaterial);
+        Assert.Equal("mat_adam_body_mannequin", mesh.sharedMaterial.name);
     }
 
     [Fact]
