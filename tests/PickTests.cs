@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 3: picking and letting go of joints, and the joint markers.
+// Picking and letting go of joints, and the joint markers.
 public class PickTests : SceneTest {
     static readonly Color yellow = new Color(1, 1, 0, 0.5f), blue = new Color(0, 0, 1, 0.2f);
     static Renderer marker(string bone_name) => collider(bone_name).gameObject.GetComponent<Renderer>();

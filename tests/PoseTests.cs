@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 4: bending, spinning and rolling a limb, turning the figure, the camera pivot, and poses.
+// Bending, spinning and rolling a limb, turning the figure, the camera pivot, and poses.
 public class PoseTests : SceneTest {
     static Quaternion[] rotations => body.body_part.Select(b => b.transform.rotation).ToArray();
     static Vector3[] positions => body.body_part.Select(b => b.transform.position).ToArray();

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: skins, the skin mesh's visibility, and the background buttons.
+// Skins, the skin mesh's visibility, and the background buttons.
 public class SkinTests : SceneTest {
     [Fact]
     public void another_skin_puts_its_body_head_and_eyes_materials_in_the_three_slots() {

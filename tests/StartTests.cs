@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 2: the start and the card.
+// The start and the card.
 public class StartTests : SceneTest {
     [Fact]
     public void start_binds_all_56_bones_places_the_figure_and_puts_on_the_default_skin() {
