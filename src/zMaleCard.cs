@@ -39,10 +39,10 @@ public class zMaleCard : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// c is the running animation slot, shared between the loader and
+	/// animation_index is the running animation slot, shared between the loader and
 	/// set_animation_name_and_label_name.
 	/// </summary>
-	public int c;
+	public int animation_index;
 	
 	public void get_main_menu_info()
 	{
@@ -72,7 +72,7 @@ public class zMaleCard : MonoBehaviour
 	// ------------------------------
 	// Load the model.
 	// ------------------------------
-	public int b;
+	public int body_part_index;
 	/// <summary>
 	/// Only model 0 gets its own setup, including the joint table. Any other id gets the generic
 	/// defaults, which fill no body parts.
@@ -211,9 +211,9 @@ public class zMaleCard : MonoBehaviour
 		A_Game_Loop.persistant.animation_frame = 0.031f;
 		A_Game_Loop.persistant.animation_current_clip = 0;
 
-		// c is reset so that the entries are written from slot 0; each call's trailing comment
+		// animation_index is reset so that the entries are written from slot 0; each call's trailing comment
 		// gives its index.
-		c = 0;
+		animation_index = 0;
 
 		// ----- Start of Animations.
 		
@@ -327,37 +327,37 @@ public class zMaleCard : MonoBehaviour
 
 		// ----- End of Animations.
 		
-		ModelCard.disable_the_rest_of_buttons_starting_with(c);
+		ModelCard.disable_the_rest_of_buttons_starting_with(animation_index);
 
 	}
 
 	
 	/// <summary>
-	/// c is both the slot in animation_name and the suffix of the label object, so the 0th clip
+	/// animation_index is both the slot in animation_name and the suffix of the label object, so the 0th clip
 	/// goes to "lbl_anim_0". GameObject.Find only returns active objects and gives null when
 	/// nothing matches, so a missing or inactive label throws here.
 	/// </summary>
 	private void set_animation_name_and_label_name(string code_name, string label_name)
 	{
-		ModelCard.animation_name[c] = code_name;
-		GameObject.Find("lbl_anim_" + c).GetComponent<Text>().text = label_name;
-		c++;
+		ModelCard.animation_name[animation_index] = code_name;
+		GameObject.Find("lbl_anim_" + animation_index).GetComponent<Text>().text = label_name;
+		animation_index++;
 	}	
 
 	/// <summary>
-	/// Writes one joint into slot b of each per-bone array and then advances b, so the order of
+	/// Writes one joint at body_part_index in each per-bone array and then advances it, so the order of
 	/// calls sets each joint's index. The collider name is the bone name plus "Collider", for
 	/// example "Bip01 Pelvis" becomes "Bip01 PelvisCollider".
 	/// </summary>
 	private void set_body_part_info(string code_name, string label_name, int aligned_axis, int horizontal_axis, int rolling_axis, int lever_axis){
-		ModelCard.body_part_name[b] = label_name;
-		ModelCard.body_bones[b] = code_name;		
-		ModelCard.body_colliders[b] = code_name + "Collider";
-		ModelCard.body_part_adjusting_axis[b] = aligned_axis;
-		ModelCard.body_part_default_rotation_axis[b] = horizontal_axis;
-		ModelCard.body_part_rolling_axis[b] = rolling_axis;
-		ModelCard.body_part_lever_axis[b] = lever_axis;
-		b++;
+		ModelCard.body_part_name[body_part_index] = label_name;
+		ModelCard.body_bones[body_part_index] = code_name;		
+		ModelCard.body_colliders[body_part_index] = code_name + "Collider";
+		ModelCard.body_part_adjusting_axis[body_part_index] = aligned_axis;
+		ModelCard.body_part_default_rotation_axis[body_part_index] = horizontal_axis;
+		ModelCard.body_part_rolling_axis[body_part_index] = rolling_axis;
+		ModelCard.body_part_lever_axis[body_part_index] = lever_axis;
+		body_part_index++;
 	}
 
 	private void set_body_part_names_and_order_of_human_male() 
@@ -367,7 +367,7 @@ public class zMaleCard : MonoBehaviour
 		ModelCard.number_of_bones (56);
 		ModelCard.body_origin_index = 2;	
 		
-		b = 0;
+		body_part_index = 0;
 		
 		// The axis arguments are indices 0 to 2 for the aligned, horizontal and rolling axes. A
 		// lever axis of -1 marks a joint given no lever axis.
@@ -375,10 +375,10 @@ public class zMaleCard : MonoBehaviour
 		
 		set_body_part_info("Bip01 Spine", "Lower Back", 0, 2, 1, -1);
 		
-		// b is 2 here after Pelvis and Lower Back, so this gives the same value as the assignment
+		// body_part_index is 2 here after Pelvis and Lower Back, so this gives the same value as the assignment
 		// above and points at Mid Back. Inserting a joint before this line moves the origin with
 		// it.
-		ModelCard.body_origin_index = b;
+		ModelCard.body_origin_index = body_part_index;
 		
 		set_body_part_info("Bip01 Spine1", "Mid Back", 0, 2, 1, -1);
 		
