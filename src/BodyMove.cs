@@ -9,7 +9,7 @@ public class BodyMove : MonoBehaviour {
     public string limbName = "None";
     private GameObject model_origin;
     private GameObject body_select;
-    public Vector3 previousPurpleAxis, tempAxis, purpleAxis;
+    public Vector3 previousPurpleAxis, purpleAxis;
     public bool updownswitch;
     private GameObject targetLimb, targetCollider;
     private Vector3 adjusting_axis;
@@ -235,7 +235,7 @@ public class BodyMove : MonoBehaviour {
             if (SelectedLimb != "Unselected") { //highlight the selected joint gizmo
                 // The selected name is found again by GameObject.Find, so the hit joint's name
                 // must be unique in the scene.
-                GameObject body = GameObject.Find(SelectedLimb).transform.gameObject;
+                GameObject body = GameObject.Find(SelectedLimb);
                 if (A_Game_Loop.persistant.show_joints_state == 0) {
                     body.GetComponent<Renderer>().enabled = true;
                     body.GetComponent<Renderer>().material.color = new Color(1, 1, 0, 0.5f);
@@ -305,11 +305,10 @@ public class BodyMove : MonoBehaviour {
                 // When the two are parallel the cross product is zero and normalized stays zero,
                 // which is the case the next test catches.
                 purpleAxis = Vector3.Cross(adjusting_axis, Camera.main.transform.up).normalized;
-                tempAxis = new Vector3(0, 0, 0);
                 // A zero axis would make RotateAround do nothing, so the card's default rotation
                 // axis for this limb is used instead. The comparison uses Unity's approximate
                 // Vector3 equality, so near-parallel axes also fall back.
-                if (tempAxis == Vector3.Cross(adjusting_axis, Camera.main.transform.up).normalized) {
+                if (Vector3.zero == Vector3.Cross(adjusting_axis, Camera.main.transform.up).normalized) {
                     if (ModelCard.body_part_default_rotation_axis[selected_limb_index] == 0) {
                         purpleAxis = targetCollider.transform.right;
                     }
@@ -435,8 +434,7 @@ public class BodyMove : MonoBehaviour {
         }
 
         purpleAxis = Vector3.Cross(adjusting_axis, Camera.main.transform.up).normalized;
-        tempAxis = new Vector3(0, 0, 0);
-        if (tempAxis == Vector3.Cross(adjusting_axis, Camera.main.transform.up).normalized) {
+        if (Vector3.zero == Vector3.Cross(adjusting_axis, Camera.main.transform.up).normalized) {
             if (ModelCard.body_part_default_rotation_axis[ModelCard.body_origin_index] == 0) {
                 purpleAxis = body_collider[ModelCard.body_origin_index].transform.right;
             }
